@@ -43,11 +43,11 @@ public class GolemScript : MonoBehaviour {
                 // Within 10 units: it stops, picks the next waypoint, and rests 3 seconds.
                 if (tempRange < 10 && walking) {
                     walking = false;
-                    // Post-increment: the target takes the current index, then the index advances.
-                    // Indexes 0 to 5 are used, so location needs at least six entries.
-                    if (currentLocation < 6) {
-                        target = location[currentLocation++];
-                    } else if (currentLocation >= 6) {
+                    // Pre-increment: the index moves on to the next waypoint, then the target takes
+                    // it; after the sixth (index 5) it wraps to 0, so location needs six entries.
+                    if (currentLocation < 5) {
+                        target = location[++currentLocation];
+                    } else if (currentLocation >= 5) {
                         currentLocation = 0;
                         target = location[0];
                     }
