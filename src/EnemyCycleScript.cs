@@ -122,8 +122,8 @@ public class EnemyCycleScript : MonoBehaviour {
 		// Three hits at 3 each take the starting 9 health to 0.
 		health = health - 3;
 		audio.PlayOneShot(sfx[1]);
-		// The impact is placed at the difference of the two positions, not between them.
-		Instantiate(ImpactPrefab, transform.position-playerPosition, transform.localRotation);
+		// The impact is placed halfway between the two bikes.
+		Instantiate(ImpactPrefab, (transform.position+playerPosition)*0.5f, transform.localRotation);
 		if (health <= 0){
 			following = false;			
 			destruct();
