@@ -1,0 +1,52 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty save at quality level 3, in the editor's play mode, on a scene
+/// that the example's builders make, and reads the lines that the game prints.
+/// </summary>
+public abstract class GameTest : System.IDisposable {
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = System.Console.Out;
+
+	protected GameTest() {
+		Application.isEditor = true;
+		PlayerPrefs.DeleteAll();
+		QualitySettings.SetQualityLevel(3, false);
+		System.Console.SetOut(output);
+	}
+
+	public void Dispose() {
+		System.Console.SetOut(console);
+	}
+
+	protected string Log { get { return output.ToString(); } }
+
+	protected static void Build(string scene) {
+		Assert.True(Scenes.Build(scene));
+	}
+
+	protected static GameObject Find(string name) {
+		return PlayerLoop.objects.Find(go => go.name == name);
+	}
+
+	protected static T Script<T>(string name) where T : Component {
+		return Find(name).GetComponent<T>();
+	}
+
+	/// <summary>Runs frames until the line is printed, at most until the given time; returns the time.</summary>
+	protected float WaitFor(string line, float until = 1000f) {
+		while (!Log.Contains(line) && Time.time < until) {
+			PlayerLoop.Frame(0.02f);
+		}
+		return Time.time;
+	}
+
+	protected int Count(string line) {
+		return Log.Split(line).Length - 1;
+	}
+}
