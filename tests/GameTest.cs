@@ -38,9 +38,9 @@ public abstract class GameTest : System.IDisposable {
 		return Find(name).GetComponent<T>();
 	}
 
-	/// <summary>Runs frames until the line is printed, at most until the given time; returns the time.</summary>
-	protected float WaitFor(string line, float until = 1000f) {
-		while (!Log.Contains(line) && Time.time < until) {
+	/// <summary>Runs frames until the line is printed the given number of times, or 1000 s have run; returns the time.</summary>
+	protected float WaitFor(string line, int times = 1) {
+		while (Count(line) < times && Time.time < 1000f) {
 			PlayerLoop.Frame(0.02f);
 		}
 		return Time.time;
