@@ -193,9 +193,9 @@ public static class Scenes {
 		glass.camerax = Sound(Obj("camerax", -85f, 1003f, 0f), "wind");
 		glass.steedLEye = Obj("steedLEye", -85f, 1003f, 0f);
 		glass.Black = black;
-		glass.Waypoint1 = Obj("Waypoint1", -85f, 1000f, 10f);
-		glass.Waypoint2 = Obj("Waypoint2", -85f, 1000f, 20f);
-		glass.Waypoint3 = Obj("Waypoint3", -85f, 995f, 30f);
+		glass.Waypoint1 = Obj("Waypoint1", -85f, 1000f, 3f);
+		glass.Waypoint2 = Obj("Waypoint2", -85f, 1000f, 6f);
+		glass.Waypoint3 = Obj("Waypoint3", -85f, 993f, 33f);
 		glass.bingo = Sound(Obj("bingo", -85f, 1000f, 1f), null);
 		glass.bingo.AddComponent<Animator>();
 		glass.steedForehead = Obj("steedForehead", -85f, 1003.2f, 0.2f).transform;
@@ -211,8 +211,8 @@ public static class Scenes {
 		glass.bingoHit = Clip("bingoHit");
 		glass.bingoApplause = Clip("bingoApplause");
 		for (int i = 1; i <= 4; i++) {
-			glassScript pane = Sound(Obj("pane" + i, -85f, 1000f - 200f * i, 30f), "glassBreak").AddComponent<glassScript>();
-			pane.actualGlass = Obj("pane" + i + "Glass", -85f, 1000f - 200f * i, 30f);
+			glassScript pane = Sound(Obj("pane" + i, -85f, 1000f - 200f * i, 33f), "glassBreak").AddComponent<glassScript>();
+			pane.actualGlass = Obj("pane" + i + "Glass", -85f, 1000f - 200f * i, 33f);
 			pane.actualGlass.AddComponent<Animation>();
 			pane.slowMe = true;
 		}

@@ -90,15 +90,16 @@ public class CycleTests : GameTest {
 		Input.held.Add(KeyCode.Q);
 		Scenes.Wait(0.02f);
 		Assert.Equal(0f, Edge());
+		Input.held.Clear();
 		for (int rocket = 0; rocket < 4; rocket++) {
 			cycle.reportDamage();
 		}
 		Scenes.Wait(1.1f);
 		Assert.DoesNotContain("loaded", Log);
-		Input.held.Clear();
+		float hit = Time.time;
 		cycle.reportDamage();
 		cycle.reportDamage();
-		Assert.InRange(WaitFor("Level 4 loaded") - Time.time, -1.1f, 0f);
+		Assert.InRange(WaitFor("Level 4 loaded") - hit, 1f, 1.1f);
 	}
 
 	[Fact]
