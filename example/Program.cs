@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -7,9 +8,7 @@ using UnityEngine;
 public static class Program {
 	public static void Main(string[] args) {
 		Application.isEditor = true;
-		string scene = args.Length > 0 ? args[0] : "holodeck";
-		if (!Scenes.Build(scene)) {
-			System.Console.WriteLine("no scene " + scene + "; the scenes: " + string.Join(" ", Scenes.names));
+		if (!Scene(args.Length > 0 ? args[0] : "holodeck")) {
 			return;
 		}
 		string line;
@@ -23,28 +22,22 @@ public static class Program {
 		PlayerPrefs.Save();
 	}
 
+	/// <summary>Carries out one command; false when it is not one it knows.</summary>
 	static bool Run(string[] words) {
-		KeyCode key;
-		float[] values = new float[3];
-		bool numbers = words.Length >= 3;
-		for (int i = 2; i < words.Length && i < 5; i++) {
-			numbers &= float.TryParse(words[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out values[i - 2]);
-		}
-		float seconds;
+		float x = 0f, y = 0f, z = 0f;
 		switch (words[0] + " " + words.Length) {
 			case "scene 2":
-				if (!Scenes.Build(words[1])) {
-					System.Console.WriteLine("no scene " + words[1] + "; the scenes: " + string.Join(" ", Scenes.names));
-				}
+				Scene(words[1]);
 				return true;
 			case "wait 2":
-				if (!float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) {
+				if (!Number(words[1], out x)) {
 					return false;
 				}
-				Scenes.Wait(seconds);
+				Scenes.Wait(x);
 				return true;
 			case "hold 2":
 			case "release 2":
+				KeyCode key;
 				if (!System.Enum.TryParse(words[1], out key)) {
 					System.Console.WriteLine("no key " + words[1] + "; the keys: " + string.Join(" ", System.Enum.GetNames(typeof(KeyCode))));
 				} else if (words[0] == "hold") {
@@ -54,10 +47,10 @@ public static class Program {
 				}
 				return true;
 			case "axis 3":
-				if (!numbers) {
+				if (!Number(words[2], out x)) {
 					return false;
 				}
-				Input.axes[words[1]] = values[0];
+				Input.axes[words[1]] = x;
 				return true;
 			case "touch 3":
 				GameObject a = Named(words[1]), b = Named(words[2]);
@@ -65,27 +58,38 @@ public static class Program {
 					Scenes.Touch(a, b);
 				}
 				return true;
+			case "show 2":
 			case "move 5":
 			case "turn 5":
-			case "show 2":
-				if (words.Length == 5 && !numbers) {
+				if (words.Length == 5 && !(Number(words[2], out x) && Number(words[3], out y) && Number(words[4], out z))) {
 					return false;
 				}
 				GameObject go = Named(words[1]);
 				if (go == null) {
 					return true;
 				}
-				Vector3 place = new Vector3(values[0], values[1], values[2]);
 				if (words[0] == "move") {
-					go.transform.position = place;
+					go.transform.position = new Vector3(x, y, z);
 				} else if (words[0] == "turn") {
-					go.transform.eulerAngles = place;
+					go.transform.eulerAngles = new Vector3(x, y, z);
 				} else {
 					System.Console.WriteLine(go.name + " at " + go.transform.position + ", turned " + go.transform.eulerAngles + (go.activeSelf ? ", active" : ", inactive"));
 				}
 				return true;
 		}
 		return false;
+	}
+
+	static bool Scene(string name) {
+		if (!Scenes.Build(name)) {
+			System.Console.WriteLine("no scene " + name + "; the scenes: " + string.Join(" ", Scenes.names));
+			return false;
+		}
+		return true;
+	}
+
+	static bool Number(string word, out float value) {
+		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
 	/// <summary>An object of the running scene, active or not; a line says so when there is none.</summary>

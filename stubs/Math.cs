@@ -99,8 +99,9 @@ namespace UnityEngine {
 		}
 
 		static float Degrees(double radians) {
-			float degrees = (float)(radians * 180.0 / Math.PI) % 360f;
-			return degrees < 0f ? degrees + 360f : degrees;
+			double degrees = radians * 180.0 / Math.PI;
+			// Adding 0 turns -0 into 0.
+			return (float)(degrees < 0.0 ? degrees + 360.0 : degrees + 0.0);
 		}
 
 		public static Quaternion LookRotation(Vector3 forward) {

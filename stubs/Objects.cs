@@ -122,10 +122,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public static GameObject Find(string name) {
-			return PlayerLoop.objects.Find(go => go.activeSelf && go.name == name);
-		}
-
 		public static GameObject FindGameObjectWithTag(string tag) {
 			return PlayerLoop.objects.Find(go => go.activeSelf && go.tag == tag);
 		}

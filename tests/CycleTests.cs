@@ -38,11 +38,7 @@ public class CycleTests : GameTest {
 		Assert.InRange(top, 105f, 106f);
 		Assert.Equal(92.4f, Place("Player").y);
 		Assert.Contains("steed airborne false", Log);
-		Input.held.Add(KeyCode.R);
-		Input.held.Add(KeyCode.Escape);
-		Scenes.Wait(1f);
-		Assert.Contains("Head orientation reset", Log);
-		Assert.True(PlayerLoop.quitting);
+		HoldRAndEscape();
 	}
 
 	[Fact]

@@ -46,6 +46,15 @@ public abstract class GameTest : System.IDisposable {
 		return Time.time;
 	}
 
+	/// <summary>R resets the head's orientation and Escape quits, on the ride and in the fall alike.</summary>
+	protected void HoldRAndEscape() {
+		Input.held.Add(KeyCode.R);
+		Input.held.Add(KeyCode.Escape);
+		Scenes.Wait(1f);
+		Assert.Contains("Head orientation reset", Log);
+		Assert.True(PlayerLoop.quitting);
+	}
+
 	protected int Count(string line) {
 		return Log.Split(line).Length - 1;
 	}

@@ -24,11 +24,7 @@ public class GlassTests : GameTest {
 		Assert.Contains("bingo plays bingoDead", Log);
 		Assert.True(WaitFor("Level 8 loaded") < 999f);
 		Build("glass");
-		Input.held.Add(KeyCode.R);
-		Input.held.Add(KeyCode.Escape);
-		Scenes.Wait(1f);
-		Assert.Contains("Head orientation reset", Log);
-		Assert.True(PlayerLoop.quitting);
+		HoldRAndEscape();
 	}
 
 	[Fact]
