@@ -181,7 +181,7 @@ public static class Scenes {
 	}
 
 	/// <summary>
-	/// The run reaches the waypoints, the fall stays inside x -110.32..-59.81 and starts 905 units up:
+	/// The run reaches the waypoints, the fall stays inside x -110.32..-59.81 and starts about 900 units up:
 	/// too fast to survive without panes, slow enough with them.
 	/// </summary>
 	static void Glass() {
