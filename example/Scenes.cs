@@ -33,8 +33,12 @@ public static class Scenes {
 		}
 	}
 
-	/// <summary>Each of the two gets OnTriggerEnter, OnTriggerStay and OnCollisionEnter about the other.</summary>
+	/// <summary>
+	/// Each of the two gets OnTriggerEnter, OnTriggerStay and OnCollisionEnter about the other, once
+	/// the scripts not yet started have had their Start.
+	/// </summary>
 	public static void Touch(GameObject a, GameObject b) {
+		PlayerLoop.StartScripts();
 		foreach (GameObject[] pair in new[] { new[] { a, b }, new[] { b, a } }) {
 			Collider other = pair[1].GetComponent<Collider>() ?? pair[1].AddComponent<Collider>();
 			pair[0].SendMessage("OnTriggerEnter", other);

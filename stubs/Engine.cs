@@ -124,7 +124,8 @@ namespace UnityEngine {
 
 	/// <summary>
 	/// The engine's player loop, driven by the host: the running scene's objects and one frame at a
-	/// time. There is no physics and no drawing; the host delivers contacts with SendMessage.
+	/// time. There is no physics and no drawing; the host delivers contacts with SendMessage, after
+	/// StartScripts.
 	/// </summary>
 	public static class PlayerLoop {
 		public static readonly List<GameObject> objects = new List<GameObject>();
@@ -157,20 +158,7 @@ namespace UnityEngine {
 		public static void Frame(float seconds) {
 			Time.deltaTime = seconds;
 			Time.time += seconds;
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject go in objects) {
-				foreach (Component component in go.components) {
-					if (component is MonoBehaviour) {
-						scripts.Add((MonoBehaviour)component);
-					}
-				}
-			}
-			foreach (MonoBehaviour script in scripts) {
-				if (!script.started && script.gameObject.activeSelf) {
-					script.started = true;
-					Call(script, "Start");
-				}
-			}
+			List<MonoBehaviour> scripts = StartScripts();
 			foreach (string step in new[] { "Update", "FixedUpdate" }) {
 				foreach (MonoBehaviour script in scripts) {
 					if (script.started && script.gameObject.activeSelf) {
@@ -190,6 +178,28 @@ namespace UnityEngine {
 				Load(levelToLoad);
 				Debug.Log("Level " + Application.loadedLevel + " loaded");
 			}
+		}
+
+		/// <summary>
+		/// The scripts of the scene's objects, after the active ones not yet started get Start: the
+		/// engine starts a script before its first Update and before any contact reaches it.
+		/// </summary>
+		public static List<MonoBehaviour> StartScripts() {
+			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+			foreach (GameObject go in objects) {
+				foreach (Component component in go.components) {
+					if (component is MonoBehaviour) {
+						scripts.Add((MonoBehaviour)component);
+					}
+				}
+			}
+			foreach (MonoBehaviour script in scripts) {
+				if (!script.started && script.gameObject.activeSelf) {
+					script.started = true;
+					Call(script, "Start");
+				}
+			}
+			return scripts;
 		}
 
 		static void Call(MonoBehaviour script, string methodName) {

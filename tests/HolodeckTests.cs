@@ -115,6 +115,13 @@ public class HolodeckTests : GameTest {
 	}
 
 	[Fact]
+	public void AContactBeforeTheFirstFrameReachesAStartedScript() {
+		Build("holodeck");
+		Scenes.Touch(Find("teleport"), Find("memory2"));
+		Assert.InRange(WaitFor("Level 5 loaded"), 1f, 1.1f);
+	}
+
+	[Fact]
 	public void AFadeRunsOnceToFullBeforeItsLevelLoads() {
 		Build("holodeck");
 		Scenes.Wait(0.02f);
