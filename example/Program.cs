@@ -2,12 +2,13 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// Starts the game as the editor's play mode would, on one scene, and runs it from commands read
-/// one a line from standard input until quit, the end of input or Application.Quit.
+/// Starts the game as the editor's play mode would, or as the built game with a second argument
+/// build, on one scene, and runs it from commands read one a line from standard input until quit,
+/// the end of input or Application.Quit.
 /// </summary>
 public static class Program {
 	public static void Main(string[] args) {
-		Application.isEditor = true;
+		Application.isEditor = !(args.Length > 1 && args[1] == "build");
 		if (!Scene(args.Length > 0 ? args[0] : "holodeck")) {
 			return;
 		}
