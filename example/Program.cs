@@ -74,7 +74,7 @@ public static class Program {
 				} else if (words[0] == "turn") {
 					go.transform.eulerAngles = new Vector3(x, y, z);
 				} else {
-					System.Console.WriteLine(go.name + " at " + go.transform.position + ", turned " + go.transform.eulerAngles + (go.activeSelf ? ", active" : ", inactive"));
+					System.Console.WriteLine(go.name + " at " + go.transform.position + ", turned " + go.transform.eulerAngles + (go.activeSelf ? ", active" : ", inactive") + Shown(go));
 				}
 				return true;
 		}
@@ -87,6 +87,21 @@ public static class Program {
 			return false;
 		}
 		return true;
+	}
+
+	/// <summary>What show adds, where the object has them: its sound, its GUI texture, its renderer's first material.</summary>
+	static string Shown(GameObject go) {
+		string shown = "";
+		if (go.audio != null) {
+			shown += string.Format(", volume {0:0.00}, pitch {1:0.00}", go.audio.volume, go.audio.pitch);
+		}
+		if (go.guiTexture != null) {
+			shown += string.Format(", alpha {0:0.00}", go.guiTexture.color.a);
+		}
+		if (go.renderer != null) {
+			shown += ", material " + go.renderer.materials[0].name;
+		}
+		return shown;
 	}
 
 	static bool Number(string word, out float value) {

@@ -9,8 +9,11 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public float volume = 1f;
+		float volumeKept = 1f;
 		public float pitch = 1f;
+
+		/// <summary>Kept within 0 to 1, as the engine keeps it.</summary>
+		public float volume { get { return volumeKept; } set { volumeKept = System.Math.Clamp(value, 0f, 1f); } }
 
 		public void Play() {
 			Debug.Log(name + " plays " + (clip == null ? "no clip" : clip.name));

@@ -24,9 +24,9 @@ public class CycleTests : GameTest {
 		Find("steedLEye").transform.eulerAngles = new Vector3(0f, 0f, 10f);
 		Scenes.Wait(2f);
 		Assert.InRange(cycle.getVelocity(), 1.5f, 1.56f);
-		Assert.Equal(cycle.getVelocity() / 1.5f, Find("Player").audio.volume);
+		Assert.Equal(1f, Find("Player").audio.volume);
 		Assert.Equal(cycle.getVelocity() / 5f, Find("Player").audio.pitch);
-		Assert.Equal(cycle.getVelocity() / 0.75f, Find("steedHelmet").audio.volume);
+		Assert.Equal(1f, Find("steedHelmet").audio.volume);
 		Assert.InRange(Place("Player").x, -15.2f, -14f);
 		Scenes.Touch(Find("Player"), Find("ramp"));
 		Assert.Contains("ramp plays ramp", Log);
@@ -49,6 +49,7 @@ public class CycleTests : GameTest {
 		Assert.InRange(Place("Player").x, 1.64f, 1.66f);
 		Scenes.Wait(0.3f);
 		Assert.InRange(cycle.getVelocity(), 0.74f, 0.76f);
+		Assert.Equal(cycle.getVelocity() / 1.5f, Find("Player").audio.volume);
 		Scenes.Wait(0.3f);
 		Assert.InRange(cycle.getVelocity(), 1.4f, 1.46f);
 		Scenes.Wait(2f);
