@@ -89,7 +89,10 @@ public static class Program {
 		return true;
 	}
 
-	/// <summary>What show adds, where the object has them: its sound, its GUI texture, its renderer's first material.</summary>
+	/// <summary>
+	/// What show adds, where the object has them: its sound, its GUI texture, its renderer's first
+	/// material, its animator's head look.
+	/// </summary>
 	static string Shown(GameObject go) {
 		string shown = "";
 		if (go.audio != null) {
@@ -100,6 +103,10 @@ public static class Program {
 		}
 		if (go.renderer != null) {
 			shown += ", material " + go.renderer.materials[0].name;
+		}
+		Animator animator = go.GetComponent<Animator>();
+		if (animator != null) {
+			shown += string.Format(", looks at {0} with weight {1:0.00}", animator.lookAtPosition, animator.lookAtWeight);
 		}
 		return shown;
 	}

@@ -152,8 +152,8 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// Time moves on; the scripts of every active object get Start once before their first
-		/// Update, then Update, then FixedUpdate; then the destroys that are due and a requested level
-		/// load happen. A level load empties the scene.
+		/// Update, then Update, then FixedUpdate, then the animators' IK pass; then the destroys that
+		/// are due and a requested level load happen. A level load empties the scene.
 		/// </summary>
 		public static void Frame(float seconds) {
 			Time.deltaTime = seconds;
@@ -164,6 +164,15 @@ namespace UnityEngine {
 					if (script.started && script.gameObject.activeSelf) {
 						Call(script, step);
 					}
+				}
+			}
+			// The animators' IK pass: each script beside an Animator gets OnAnimatorIK for layer 0.
+			foreach (MonoBehaviour script in scripts) {
+				Animator animator = script.GetComponent<Animator>();
+				if (animator != null && script.started && script.gameObject.activeSelf) {
+					animator.inIKPass = true;
+					Call(script, "OnAnimatorIK", 0);
+					animator.inIKPass = false;
 				}
 			}
 			foreach (KeyValuePair<GameObject, float> destroy in destroys.ToArray()) {
@@ -202,10 +211,10 @@ namespace UnityEngine {
 			return scripts;
 		}
 
-		static void Call(MonoBehaviour script, string methodName) {
+		static void Call(MonoBehaviour script, string methodName, params object[] args) {
 			MethodInfo method = Method(script.GetType(), methodName);
-			if (method != null && method.GetParameters().Length == 0) {
-				method.Invoke(script, null);
+			if (method != null && method.GetParameters().Length == args.Length) {
+				method.Invoke(script, args);
 			}
 		}
 

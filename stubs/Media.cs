@@ -48,11 +48,22 @@ namespace UnityEngine {
 			return parameters.TryGetValue(paramName, out value) ? (float)value : 0f;
 		}
 
-		/// <summary>Head and eye look-at is the renderer's work, which the stand-in has none of.</summary>
+		/// <summary>Where the head looks, and how far it turns there (0 to 1); the host can read them.</summary>
+		public Vector3 lookAtPosition { get; private set; }
+		public float lookAtWeight { get; private set; }
+		internal bool inIKPass;
+
+		/// <summary>Taken only in the IK pass, from OnAnimatorIK; elsewhere ignored, as the engine does.</summary>
 		public void SetLookAtPosition(Vector3 lookAtPosition) {
+			if (inIKPass) {
+				this.lookAtPosition = lookAtPosition;
+			}
 		}
 
 		public void SetLookAtWeight(float weight) {
+			if (inIKPass) {
+				lookAtWeight = weight;
+			}
 		}
 
 		internal override Component Clone(GameObject owner) {
