@@ -53,7 +53,7 @@ namespace UnityEngine {
 		public float lookAtWeight { get; private set; }
 		internal bool inIKPass;
 
-		/// <summary>Taken only in the IK pass, from OnAnimatorIK; elsewhere ignored, as the engine does.</summary>
+		/// <summary>Taken only in the IK pass, from OnAnimatorIK, the weight kept within 0 to 1; elsewhere ignored, as the engine does.</summary>
 		public void SetLookAtPosition(Vector3 lookAtPosition) {
 			if (inIKPass) {
 				this.lookAtPosition = lookAtPosition;
@@ -62,7 +62,7 @@ namespace UnityEngine {
 
 		public void SetLookAtWeight(float weight) {
 			if (inIKPass) {
-				lookAtWeight = weight;
+				lookAtWeight = System.Math.Clamp(weight, 0f, 1f);
 			}
 		}
 
