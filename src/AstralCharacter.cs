@@ -22,9 +22,6 @@ public class AstralCharacter : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        anim.SetLookAtPosition(PlayerHead.transform.position);
-        anim.SetLookAtWeight(lookWeight);
-
         // lookWeight trails smoothNeck at Time.deltaTime * 3 per frame. smoothNeck climbs 0.025
         // per frame until it reaches 1, which takes about 40 frames.
         lookWeight = Mathf.Lerp(lookWeight, smoothNeck, Time.deltaTime * lookSmoother);
@@ -43,9 +40,15 @@ public class AstralCharacter : MonoBehaviour {
         }
     }
 
+    // The animator takes look-at only in its IK pass.
+    void OnAnimatorIK(int layerIndex) {
+        anim.SetLookAtPosition(PlayerHead.transform.position);
+        anim.SetLookAtWeight(lookWeight);
+    }
+
     void FixedUpdate() {
         //LookAt Player
-        Vector3 relativePos = new Vector3(Player.transform.position.x, 0, Player.transform.position.z) - transform.position;
+        Vector3 relativePos = new Vector3(Player.transform.position.x, transform.position.y, Player.transform.position.z) - transform.position;
         rotationTarget = Quaternion.LookRotation(relativePos, Vector3.up);
         transform.rotation = Quaternion.Slerp(transform.rotation, rotationTarget, Time.deltaTime * 10.2f);
     }

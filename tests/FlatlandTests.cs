@@ -22,6 +22,9 @@ public class FlatlandTests : GameTest {
 		Transform character = Find("character").transform;
 		Vector3 toPlayer = Find("Player").transform.position - character.position;
 		Assert.InRange(Vector3.Angle(character.forward, toPlayer), 0f, 1f);
+		Animator head = Script<Animator>("character");
+		Assert.Equal(Find("Player").transform.position, head.lookAtPosition);
+		Assert.InRange(head.lookAtWeight, 0.5f, 1f);
 		Assert.DoesNotContain("character plays", Log);
 		Find("Player").transform.position = new Vector3(5f, 0f, 3.1f);
 		Scenes.Wait(0.1f);
@@ -30,6 +33,9 @@ public class FlatlandTests : GameTest {
 		Find("Player").transform.position = new Vector3(5f, 0f, 3.1f);
 		Scenes.Wait(0.1f);
 		Assert.Equal(1, Count("character plays greeting"));
+		character.position = new Vector3(5f, 3f, 5f);
+		Scenes.Wait(1f);
+		Assert.InRange(character.forward.y, -0.01f, 0.01f);
 	}
 
 	void Cast() {
