@@ -151,7 +151,8 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 				interviewer.audio.PlayOneShot(sfxIntro[clipQueue]);
 				clipWait=Time.time+13.75f;
 				// Progress is saved as the last interviewer clip starts, not when it ends. From
-				// the next frame L0 is 1, so Update takes the branch below.
+				// the next frame L0 is 1, so Update takes the branch below, which clears "talking"
+				// once this clip ends.
 				PlayerPrefs.SetInt("L0",1);
 				choice1.activate ();
 				barrier.SetActive (false);
@@ -161,9 +162,13 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 			}
 		}
 		else if (PlayerPrefs.GetInt("L0")==1){
-			// While L1 is 0 there is no dialogue; only the barrier is opened.
+			// While L1 is 0 there is no dialogue; only the barrier is opened, and the intro's
+			// talking ends with its last clip.
 			if (PlayerPrefs.GetInt("L1")==0){
 				barrier.SetActive(false);
+				if (Time.time>clipWait & clipQueue==16){
+					anim.SetBool("talking",false);
+				}
 			}
 			else if (PlayerPrefs.GetInt("L1")==1){
 				if (PlayerPrefs.GetInt("B0")==0){
@@ -199,8 +204,8 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 						interviewer.audio.PlayOneShot(sfx1Out[clipQueue]);
 						anim.SetBool("talking",true);
 						clipWait=Time.time+11.4f;
-						// Saving B0 sends the next frame to the B0 == 1 branch. This sequence
-						// unlocks choice3.
+						// Saving B0 sends the next frame to the B0 == 1 branch, which clears
+						// "talking" once this clip ends. This sequence unlocks choice3.
 						PlayerPrefs.SetInt("B0",1);
 						choice3.activate();
 						barrier.SetActive(false);
@@ -212,6 +217,9 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 				else if (PlayerPrefs.GetInt("B0")==1){
 					if (PlayerPrefs.GetInt("L3")==0){
 						barrier.SetActive(false);
+						if (Time.time>clipWait & clipQueue==4){
+							anim.SetBool("talking",false);
+						}
 					}
 					else if (PlayerPrefs.GetInt("L3")==1){
 						if (PlayerPrefs.GetInt("B1")==0){
@@ -269,8 +277,9 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 								interviewer.audio.PlayOneShot(sfx2Out[clipQueue]);
 								anim.SetBool("talking",true);
 								clipWait=Time.time+22.3f;
-								// Saving B1 sends the next frame to the B1 == 1 branch. This
-								// sequence unlocks choice2.
+								// Saving B1 sends the next frame to the B1 == 1 branch, which
+								// clears "talking" once this clip ends. This sequence unlocks
+								// choice2.
 								PlayerPrefs.SetInt("B1",1);
 								choice2.activate();
 								barrier.SetActive(false);
@@ -282,6 +291,9 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 						else if (PlayerPrefs.GetInt("B1")==1){
 							if (PlayerPrefs.GetInt("L2")==0){
 								barrier.SetActive(false);
+								if (Time.time>clipWait & clipQueue==8){
+									anim.SetBool("talking",false);
+								}
 							}
 							else if (PlayerPrefs.GetInt("L2")==1){
 								if (PlayerPrefs.GetInt("B2")==0){

@@ -53,6 +53,8 @@ public class HolodeckTests : GameTest {
 		Scenes.Wait(5f);
 		Assert.Equal(0f, Find("memory1").transform.position.y);
 		Assert.Equal(-4f, Find("memory2").transform.position.y);
+		Scenes.Wait(9f);
+		Assert.False(Script<Animator>("interviewerWhole").GetBool("talking"));
 	}
 
 	[Theory]
@@ -63,11 +65,14 @@ public class HolodeckTests : GameTest {
 	public void SavedFlagsChooseTheDialogue(string flags, string first, string last, string saved) {
 		Flags("savedBefore " + flags);
 		Build("holodeck");
+		Animator interviewer = Script<Animator>("interviewerWhole");
 		Assert.InRange(WaitFor(first), 0f, 3.05f);
 		Assert.True(WaitFor(last) < 999f);
 		Assert.DoesNotContain("sfxIntro", Log);
 		Assert.Equal(1, PlayerPrefs.GetInt(saved));
 		Assert.Contains("barrier set inactive", Log);
+		Scenes.Wait(23f);
+		Assert.False(interviewer.GetBool("talking"));
 	}
 
 	[Fact]
