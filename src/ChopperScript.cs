@@ -27,6 +27,8 @@ public class ChopperScript : MonoBehaviour {
 		x=transform.position.x;
 		y=108;
 		z=transform.position.z;
+		// FixedUpdate can run before the first Update: it keeps the chopper where it is placed.
+		newPos=transform.position;
 	}
 	
 	void Update (){
