@@ -104,9 +104,9 @@ public class Choice : MonoBehaviour {
 					isPlaying = false ;
 					animation.Stop() ;
 					Quaternion newRotation = Quaternion.LookRotation( (Player.transform.position - myParent.transform.position), Vector3.up);
-					// Runs only on the frame the player enters range; at 60 fps the blend is about
-					// 0.17.
-					transform.rotation = Quaternion.Slerp(myParent.transform.rotation, newRotation, Time.deltaTime * 10.2f);
+					// Runs only on the frame the player enters range, so it turns to face the player
+					// at once.
+					transform.rotation = newRotation;
 				}
 			}
 			else{
