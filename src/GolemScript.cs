@@ -79,8 +79,8 @@ public class GolemScript : MonoBehaviour {
     void FixedUpdate() {
         //LookAt Target
         if (!dead) {
-            // The target's height is replaced by 0 before taking the direction.
-            Vector3 relativePos = new Vector3(target.transform.position.x, 0, target.transform.position.z) - transform.position;
+            // The target's height is replaced by the golem's own before taking the direction.
+            Vector3 relativePos = new Vector3(target.transform.position.x, transform.position.y, target.transform.position.z) - transform.position;
             rotationTarget = Quaternion.LookRotation(relativePos, Vector3.up);
             transform.rotation = Quaternion.Slerp(transform.rotation, rotationTarget, Time.deltaTime * 10.2f);
         }
