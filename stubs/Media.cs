@@ -53,7 +53,10 @@ namespace UnityEngine {
 		public float lookAtWeight { get; private set; }
 		internal bool inIKPass;
 
-		/// <summary>Taken only in the IK pass, from OnAnimatorIK, the weight kept within 0 to 1; elsewhere ignored, as the engine does.</summary>
+		/// <summary>
+		/// Taken only in the IK pass, from OnAnimatorIK, the weight kept within 0 to 1; elsewhere
+		/// ignored, as the engine does.
+		/// </summary>
 		public void SetLookAtPosition(Vector3 lookAtPosition) {
 			if (inIKPass) {
 				this.lookAtPosition = lookAtPosition;
