@@ -38,7 +38,7 @@ public class EnemyCycleScript : MonoBehaviour {
 		x = transform.position.x;
 		y = 92.4f;
 		z = transform.position.z;
-		transform.rotation = new Quaternion(0f,0f,0f,1f);
+		transform.rotation = Quaternion.identity;
 	}
 	
 	void Update () {

@@ -193,7 +193,7 @@ public class PlayerGlassScript : MonoBehaviour {
 			
 			 if (tempRange <= 3f)
              {
-				transform.rotation = new Quaternion(0f, 0f, 0f, 1f);
+				transform.rotation = Quaternion.identity;
 				transform.position = new Vector3(transform.position.x, transform.position.y, Waypoint3.transform.position.z);
 				camerax.transform.position = new Vector3(transform.position.x, 3f+transform.position.y, transform.position.z);
 				 
@@ -238,7 +238,7 @@ public class PlayerGlassScript : MonoBehaviour {
                 sideShift = 0f;
             }
 
-			transform.rotation = new Quaternion(0f, 0f, 0f, 1f);
+			transform.rotation = Quaternion.identity;
 			transform.position = new Vector3(transform.position.x+sideShift, transform.position.y-downVector, transform.position.z);
 			camerax.transform.position = new Vector3(transform.position.x, 3f+transform.position.y, transform.position.z);	
 			
