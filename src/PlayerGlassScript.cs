@@ -170,7 +170,7 @@ public class PlayerGlassScript : MonoBehaviour {
 			if (transform.position.z + glideVector > 31f){
 				glideVector = 0f;
 			}
-			transform.position = new Vector3(transform.position.x, transform.position.y+-downVector, transform.position.z+glideVector);
+			transform.position = new Vector3(transform.position.x, transform.position.y-downVector, transform.position.z+glideVector);
 			if (fullyRotated == false){
                  float rotateValue = 90f; 
 			     Vector3 eulerAngles = camerax.transform.rotation.eulerAngles;
