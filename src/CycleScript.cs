@@ -181,7 +181,7 @@ public class CycleScript : MonoBehaviour {
 		if (velocity > 2f){
 			audio.pitch = 0.4f;
 		} else {
-			audio.pitch = (0f + velocity/5f);
+			audio.pitch = velocity/5f;
 		}
 		// Jump rises while below apex 105: lift is 0.5 plus a hundredth of the remaining height,
 		// e.g. 0.62 at y 93. Speed is clamped to 0.5..1.5 and then multiplied by 1.3 on every such
