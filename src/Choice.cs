@@ -13,7 +13,7 @@ public class Choice : MonoBehaviour {
 	private int activateTwo;
 	private int activateThree ;
 	
-	private Vector3 or ;
+	private Vector3 restPosition ;
 	private bool positionSet ;
 	
 	private bool isPlaying = true ;
@@ -22,8 +22,8 @@ public class Choice : MonoBehaviour {
 		void Start () {
 			Player = GameObject.FindGameObjectWithTag("Player") ; //Player Character
 			script = GetComponent(typeof(Choice)) as Choice ; //connects our script to this object
-			// Read before sinking, so or holds the resting spot it rises back to.
-			or = myParent.transform.localPosition ;
+			// Read before sinking, so restPosition holds the spot it rises back to.
+			restPosition = myParent.transform.localPosition ;
 			
 			//This code assumes only 1 of these can be active
 			if(First){
@@ -66,27 +66,27 @@ public class Choice : MonoBehaviour {
 			if(First && !positionSet && activateOne == 1){
 				// Rises one unit per second, so from 4 units down it takes about 4 seconds; once
 				// past the start height it snaps back and positionSet stops all rising.
-				if(myParent.transform.localPosition.y > or.y ){
+				if(myParent.transform.localPosition.y > restPosition.y ){
 					positionSet = true ;
-					myParent.transform.localPosition = or ;
+					myParent.transform.localPosition = restPosition ;
 				}
 				else{
 					myParent.transform.localPosition += Vector3.up * Time.deltaTime ;
 				}
 			}
 			if(Second && !positionSet && activateTwo == 1){
-				if(myParent.transform.localPosition.y > or.y ){
+				if(myParent.transform.localPosition.y > restPosition.y ){
 					positionSet = true ;
-					myParent.transform.localPosition = or ;
+					myParent.transform.localPosition = restPosition ;
 				}
 				else{
 					myParent.transform.localPosition += Vector3.up * Time.deltaTime ;
 				}
 			}
 			if(Third && !positionSet && activateThree == 1){
-				if(myParent.transform.localPosition.y > or.y ){
+				if(myParent.transform.localPosition.y > restPosition.y ){
 					positionSet = true ;
-					myParent.transform.localPosition = or ;
+					myParent.transform.localPosition = restPosition ;
 				}
 				else{
 					myParent.transform.localPosition += Vector3.up * Time.deltaTime ;
