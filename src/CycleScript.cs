@@ -23,6 +23,8 @@ public class CycleScript : MonoBehaviour {
 	private Animator anim;
 	private Animator steedAnim;
 	private Animator bingoAnim;
+	private HeadLook steedLook;
+	private HeadLook bingoLook;
 	private float steedLookWeight;
 	private float bingoLookWeight;
 	private float steedSmoothNeck;
@@ -67,6 +69,8 @@ public class CycleScript : MonoBehaviour {
 		anim = GetComponent<Animator>();
 		steedAnim = steed.GetComponent<Animator>();
 		bingoAnim = bingo.GetComponent<Animator>();
+		steedLook = steed.AddComponent<HeadLook>();
+		bingoLook = bingo.AddComponent<HeadLook>();
 		x = transform.position.x;
 		y = transform.position.y;
 		z = transform.position.z;
@@ -241,8 +245,8 @@ public class CycleScript : MonoBehaviour {
 		transform.position = new Vector3(x,y,z);
 		
 		// STEED
-		steedAnim.SetLookAtPosition(steedTarget.position);
-		steedAnim.SetLookAtWeight(steedLookWeight);
+		steedLook.position = steedTarget.position;
+		steedLook.weight = steedLookWeight;
         steedLookWeight = Mathf.Lerp(steedLookWeight, steedSmoothNeck, 
 			Time.deltaTime * steedLookSmoother);
 		// The look weight target steps by 0.025 per physics tick, so the neck eases in over about
@@ -261,8 +265,8 @@ public class CycleScript : MonoBehaviour {
 		}
 		
 		//BINGO
-		bingoAnim.SetLookAtPosition(steedForehead.position);
-        bingoAnim.SetLookAtWeight(bingoLookWeight);
+		bingoLook.position = steedForehead.position;
+        bingoLook.weight = bingoLookWeight;
         bingoLookWeight = Mathf.Lerp(bingoLookWeight, bingoSmoothNeck, 
             Time.deltaTime * bingoLookSmoother);
         if(bingoSmoothNeck < 1f) {

@@ -51,6 +51,7 @@ public class PlayerGlassScript : MonoBehaviour {
     public Transform bingoLEye;
     public Transform bingoREye;
 	private Animator bingoAnim;
+	private HeadLook bingoLook;
 	private float bingoLookWeight;
     private float bingoSmoothNeck;
 	private float bingoLookSmoother = 3f;
@@ -65,6 +66,7 @@ public class PlayerGlassScript : MonoBehaviour {
 		// wait.
 		waitAnimation = Time.time + 5f;
 		bingoAnim = bingo.GetComponent<Animator>();
+		bingoLook = bingo.AddComponent<HeadLook>();
 		Blackscript = Black.GetComponent(typeof(GUIFade)) as GUIFade;
 	}
 	
@@ -80,8 +82,8 @@ public class PlayerGlassScript : MonoBehaviour {
 			Application.Quit();
 		}
 		
-		bingoAnim.SetLookAtPosition(steedForehead.position);
-        bingoAnim.SetLookAtWeight(bingoLookWeight);
+		bingoLook.position = steedForehead.position;
+        bingoLook.weight = bingoLookWeight;
         bingoLookWeight = Mathf.Lerp(bingoLookWeight, bingoSmoothNeck,
             Time.deltaTime * bingoLookSmoother);
         if(bingoSmoothNeck < 1f) {

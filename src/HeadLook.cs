@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Sits on a rider with an Animator and hands it the head look in the IK pass, the only time the
+/// Animator takes it; the script that steers the head sets position and weight.
+/// </summary>
+public class HeadLook : MonoBehaviour {
+	public Vector3 position;
+	public float weight;
+	
+	void OnAnimatorIK(int layerIndex) {
+		Animator anim = GetComponent<Animator>();
+		anim.SetLookAtPosition(position);
+		anim.SetLookAtWeight(weight);
+	}
+}
