@@ -54,7 +54,7 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 			// speaks and false before albert speaks.
 			if (Time.time>clipWait & clipQueue==-1){
 				clipQueue++;
-				// sfxIntro needs at least 16 clips, indices 0 to 15.
+				// sfxIntro needs at least 17 clips, indices 0 to 16.
 				interviewer.audio.PlayOneShot(sfxIntro[clipQueue]);
 				anim.SetBool("talking",true);
 				clipWait=Time.time+4;
@@ -176,7 +176,7 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 					// 3 seconds after the scene starts.
 					if (Time.time>clipWait & clipQueue==-1){
 						clipQueue++;
-						// sfx1Out needs at least 4 clips, indices 0 to 3.
+						// sfx1Out needs at least 5 clips, indices 0 to 4.
 						interviewer.audio.PlayOneShot(sfx1Out[clipQueue]);
 						anim.SetBool("talking",true);
 						clipWait=Time.time+7.7f;
@@ -225,7 +225,7 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 						if (PlayerPrefs.GetInt("B1")==0){
 							if (Time.time>clipWait & clipQueue==-1){
 								clipQueue++;
-								// sfx2Out needs at least 8 clips, indices 0 to 7.
+								// sfx2Out needs at least 9 clips, indices 0 to 8.
 								interviewer.audio.PlayOneShot(sfx2Out[clipQueue]);
 								anim.SetBool("talking",true);
 								clipWait=Time.time+6.5f;
@@ -299,7 +299,7 @@ public class AudioDirectorHolodeck : MonoBehaviour {
 								if (PlayerPrefs.GetInt("B2")==0){
 									if (Time.time>clipWait & clipQueue==-1){
 										// This sequence opens with albert, so "talking" is cleared
-										// first. sfx3Out needs at least 18 clips: indices 0 to 15
+										// first. sfx3Out needs at least 18 clips: indices 0 to 16
 										// here and 17 for the revisit line below.
 										anim.SetBool("talking",false);
 										clipQueue++;
