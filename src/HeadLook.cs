@@ -7,9 +7,13 @@ using UnityEngine;
 public class HeadLook : MonoBehaviour {
 	public Vector3 position;
 	public float weight;
+	private Animator anim;
+	
+	void Start () {
+		anim = GetComponent<Animator>();
+	}
 	
 	void OnAnimatorIK(int layerIndex) {
-		Animator anim = GetComponent<Animator>();
 		anim.SetLookAtPosition(position);
 		anim.SetLookAtWeight(weight);
 	}
