@@ -50,7 +50,6 @@ public class PlayerGlassScript : MonoBehaviour {
     public Transform bingoHead;
     public Transform bingoLEye;
     public Transform bingoREye;
-	private Animator bingoAnim;
 	private HeadLook bingoLook;
 	private float bingoLookWeight;
     private float bingoSmoothNeck;
@@ -65,7 +64,6 @@ public class PlayerGlassScript : MonoBehaviour {
 		// The intro waits 5 seconds; the chair sound plays 2.6 seconds before the end of that
 		// wait.
 		waitAnimation = Time.time + 5f;
-		bingoAnim = bingo.GetComponent<Animator>();
 		bingoLook = bingo.AddComponent<HeadLook>();
 		Blackscript = Black.GetComponent(typeof(GUIFade)) as GUIFade;
 	}
