@@ -8,7 +8,8 @@ public class Die : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Called every frame, it reschedules the destroy, and the last call is the one that holds.
+		// Called every frame, it adds another destroy; the first, due howLong seconds after the first
+		// frame, is the one that holds.
 		Destroy(gameObject, howLong);
 	}
 }
