@@ -147,7 +147,7 @@ public class CycleTests : GameTest {
 	}
 
 	[Fact]
-	public void RocketsHomeHitThePlayerOrABikeAndAreGoneOncePastThePlayerOrAfter374() {
+	public void RocketsHomeHitThePlayerOrABikeAndAreGoneOncePastThePlayerOrAfterThreePointSevenFourSeconds() {
 		GameObject prefab = Script<ChopperScript>("chopper").rocketPrefab;
 		Spawn(prefab, 0f, 108f, 50f);
 		Scenes.Wait(0.5f);

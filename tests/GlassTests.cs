@@ -55,7 +55,7 @@ public class GlassTests : GameTest {
 	}
 
 	[Fact]
-	public void APaneBreaksOnceSlowsTheFallWhenSetToAndIsGoneAfter14Seconds() {
+	public void APaneBreaksOnceSlowsTheFallWhenSetToAndIsGoneAfterOnePointFourSeconds() {
 		WaitFor("Player fall true");
 		Scenes.Wait(2f);
 		float before = Place("Player").y;
