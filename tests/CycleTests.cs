@@ -24,9 +24,9 @@ public class CycleTests : GameTest {
 		Find("steedLEye").transform.eulerAngles = new Vector3(0f, 0f, 10f);
 		Scenes.Wait(2f);
 		Assert.InRange(cycle.getVelocity(), 1.5f, 1.56f);
-		Assert.Equal(Place("steedTarget"), Find("steed").GetComponent<Animator>().lookAtPosition);
-		Assert.Equal(Place("steedForehead"), Find("bingo").GetComponent<Animator>().lookAtPosition);
-		Assert.InRange(Find("bingo").GetComponent<Animator>().lookAtWeight, 0.5f, 1f);
+		Assert.Equal(Place("steedTarget"), Script<Animator>("steed").lookAtPosition);
+		Assert.Equal(Place("steedForehead"), Script<Animator>("bingo").lookAtPosition);
+		Assert.InRange(Script<Animator>("bingo").lookAtWeight, 0.5f, 1f);
 		Assert.Equal(1f, Find("Player").audio.volume);
 		Assert.Equal(cycle.getVelocity() / 5f, Find("Player").audio.pitch);
 		Assert.Equal(1f, Find("steedHelmet").audio.volume);

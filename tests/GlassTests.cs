@@ -13,8 +13,8 @@ public class GlassTests : GameTest {
 	[Fact]
 	public void TheRunFliesToTheThirdWaypointAndAFallWithoutPanesKills() {
 		Assert.InRange(WaitFor("chair plays chair"), 2.4f, 2.45f);
-		Assert.Equal(Place("steedForehead"), Find("bingo").GetComponent<Animator>().lookAtPosition);
-		Assert.InRange(Find("bingo").GetComponent<Animator>().lookAtWeight, 0.5f, 1f);
+		Assert.Equal(Place("steedForehead"), Script<Animator>("bingo").lookAtPosition);
+		Assert.InRange(Script<Animator>("bingo").lookAtWeight, 0.5f, 1f);
 		Assert.InRange(WaitFor("Player run true"), 5f, 5.05f);
 		WaitFor("camerax plays wind");
 		Assert.InRange(Place("Player").z, 5.7f, 6f);
